@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace TicTacToe;
+public partial class App : Application
+{
+
+}
