@@ -122,6 +122,7 @@ namespace TicTacToe
                 // completes it.
                 if (blockingMovesCount >= 2 && potentialMove != null)
                 {
+                    ExcludeCells!.Add(Array.IndexOf(btnCells, potentialMove));
                     return potentialMove;  // If 2 cells are occupies and the one remaining is empty, make a move
                 }
 
@@ -151,6 +152,7 @@ namespace TicTacToe
 
                 if (availableMovesCount >= 2 && potentialMove != null)
                 {
+                    ExcludeCells!.Add(Array.IndexOf(btnCells, potentialMove));
                     return potentialMove;  // If 2 cells are occupies and the one remaining is empty, make a move
                 }
 
@@ -170,10 +172,8 @@ namespace TicTacToe
                 if (borderButtonsIndex.Contains(cellIndex))
                 {
                     potentialMove = btnCells[cellIndex];
-                    if (potentialMove.IsEnabled) { return potentialMove; }
+                    if (potentialMove.IsEnabled) { ExcludeCells!.Add(cellIndex); return potentialMove; }
                 }
-                // If no corner is free, the easy fallback relies on ExcludeCells, not on
-                // IsEnabled.
                 borderButtonsIndex.Remove(cellIndex);
 
             } while (borderButtonsIndex.Count > 0);
