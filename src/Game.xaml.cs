@@ -350,8 +350,7 @@ namespace TicTacToe
         }
 
         /// <summary>
-        /// Like roundEnd, but the leader also goes through gameWon, which prompts only at three or
-        /// more wins.
+        /// Like roundEnd, with the bot as the second player; roundLimitChecker prompts once after it.
         /// </summary>
         private bool roundEndAi()
         {
@@ -360,12 +359,10 @@ namespace TicTacToe
                 if (Player1.Score > Bot.Score)
                 {
                     lblTurn.Content = $"{Player1.Name} is the WINNER!";
-                    gameWon(Player1);
                 }
                 else if (Bot.Score > Player1.Score)
                 {
                     lblTurn.Content = $"{Bot.Name} is the WINNER!";
-                    gameWon(Bot);
                 }
                 else
                 {
@@ -388,7 +385,8 @@ namespace TicTacToe
 
             // A player reaching three wins gets the continue prompt at once.
             if(currentPlayer != null)gameWon(currentPlayer);
-            if (rounds >= 5)
+            // A match already ended by that prompt is not prompted again at the limit.
+            if (rounds > 5 && (currentPlayer == null || currentPlayer.Score < 3))
             {
                 roundLimitChecker();
             }
@@ -401,13 +399,13 @@ namespace TicTacToe
 
             // The bot opens the next round when it is its turn, but not once the limit resets the
             // match.
-            if (mode == 1 && playerTurn == Bot && rounds < 5)
+            if (mode == 1 && playerTurn == Bot && rounds <= 5)
             {
                 aiMove();
             }
 
             // At the limit, both scores and the round counter restart for a new match.
-            if (rounds >= 5)
+            if (rounds > 5)
             {
                 Player1.Score = 0;
                 player1Score.Content = Player1.Score;
