@@ -17,7 +17,7 @@ namespace TicTacToe
         private int[] cells;
         public List<int>? ExcludeCells;
         private readonly int[,] winningCombinations = { { 0, 1, 2 }, { 3, 4, 5 }, { 6, 7, 8 }, { 0, 3, 6 }, { 1, 4, 7 }, { 2, 5, 8 }, { 0, 4, 8 }, { 2, 4, 6 } };
-        private List<int> borders = new() { 0, 2, 6, 8 };
+        private List<int> corners = new() { 0, 2, 6, 8 };
 
         public AiPlayer(string name, string difficulty)
             : base(name)
@@ -95,11 +95,11 @@ namespace TicTacToe
             Debug.WriteLine(MarkImage!.Source);
             Button? potentialMove = null;
             int cellIndex;
-            List<int> borderButtonsIndex;
+            List<int> cornerIndexes;
 
             for (int j = 0; j < winningCombinations.GetLength(0); j++)
             {
-                int blockingMovesCount = 0;
+                int ownMarksCount = 0;
                 potentialMove = null;
 
                 for (int k = 0; k < 3; k++)
@@ -109,7 +109,7 @@ namespace TicTacToe
                     // Check if the cell is occupied by the computer
                     if (!btnCells[cellIndex].IsEnabled && cellImages[cellIndex].Source == MarkImage.Source)
                     {
-                        blockingMovesCount++;
+                        ownMarksCount++;
                     }
                     // Check if in the line of the row column or diagonal if the cell is empty
                     else if (btnCells[cellIndex].IsEnabled)
@@ -120,7 +120,7 @@ namespace TicTacToe
 
                 // A line has three cells, so two own marks plus an empty cell means this move
                 // completes it.
-                if (blockingMovesCount >= 2 && potentialMove != null)
+                if (ownMarksCount >= 2 && potentialMove != null)
                 {
                     ExcludeCells!.Add(Array.IndexOf(btnCells, potentialMove));
                     return potentialMove;  // If 2 cells are occupies and the one remaining is empty, make a move
@@ -131,7 +131,7 @@ namespace TicTacToe
             // Any disabled cell not showing the bot's mark counts as the opponent's.
             for (int j = 0; j < winningCombinations.GetLength(0); j++)
             {
-                int availableMovesCount = 0;
+                int opponentMarksCount = 0;
                 potentialMove = null;
 
                 for (int k = 0; k < 3; k++)
@@ -141,7 +141,7 @@ namespace TicTacToe
                     // Check if a cell is occupied by the opponent
                     if (!btnCells[cellIndex].IsEnabled && !(cellImages[cellIndex].Source == MarkImage.Source))
                     {
-                        availableMovesCount++;
+                        opponentMarksCount++;
                     }
                     // Check if in the line of the row column or diagonal if the cell is empty
                     else if (btnCells[cellIndex].IsEnabled)
@@ -150,7 +150,7 @@ namespace TicTacToe
                     }
                 }
 
-                if (availableMovesCount >= 2 && potentialMove != null)
+                if (opponentMarksCount >= 2 && potentialMove != null)
                 {
                     ExcludeCells!.Add(Array.IndexOf(btnCells, potentialMove));
                     return potentialMove;  // If 2 cells are occupies and the one remaining is empty, make a move
@@ -158,25 +158,25 @@ namespace TicTacToe
 
             }
 
-            // If no winning or blocking moves, prefer to move to one of the border
-            borderButtonsIndex = new List<int>(borders);
+            // If no winning or blocking moves, prefer to move to one of the corners
+            cornerIndexes = new List<int>(corners);
             // Draws from 0 up to the largest corner still listed. A draw that is not a corner,
             // such as 5, is discarded and redrawn. A drawn corner is removed whether it was free
             // or not, so the loop stops after every corner is tried.
             do
             {
                 cellIndex = -1;
-                if (borderButtonsIndex.Any())
-                    cellIndex = random.Next(borderButtonsIndex.Max() + 1);
+                if (cornerIndexes.Any())
+                    cellIndex = random.Next(cornerIndexes.Max() + 1);
 
-                if (borderButtonsIndex.Contains(cellIndex))
+                if (cornerIndexes.Contains(cellIndex))
                 {
                     potentialMove = btnCells[cellIndex];
                     if (potentialMove.IsEnabled) { ExcludeCells!.Add(cellIndex); return potentialMove; }
                 }
-                borderButtonsIndex.Remove(cellIndex);
+                cornerIndexes.Remove(cellIndex);
 
-            } while (borderButtonsIndex.Count > 0);
+            } while (cornerIndexes.Count > 0);
 
 
             // If all worst case scenario happened, make easy move
