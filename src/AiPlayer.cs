@@ -38,14 +38,14 @@ namespace TicTacToe
         /// <summary>
         /// At least one of the first six buttons must be enabled, or the retry loop never ends.
         /// </summary>
-        public Button? SelectMark(Button[] btnCells)
+        public Button? SelectMark(Button[] btnMarks)
         {
             int index;
             int[] buttonStats = new int[6];
 
             for (int i = 0; i < buttonStats.Length; i++)
             {
-                if(btnCells[i].IsEnabled == false)
+                if(btnMarks[i].IsEnabled == false)
                 {
                     buttonStats[i] = 1;
                 }
@@ -53,11 +53,11 @@ namespace TicTacToe
 
             do
             {
-                index = random.Next(6);
+                index = random.Next(buttonStats.Length);
             }
             while (buttonStats[index] == 1); 
 
-            return btnCells[index];
+            return btnMarks[index];
         }
 
 

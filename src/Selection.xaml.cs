@@ -12,7 +12,7 @@ namespace TicTacToe
     {
         private MainWindow mainWindow;
         private Button selectedBtnMark;
-        private Button[] btnCells;
+        private Button[] btnMarks;
         private Image tempMark { get; set; }
 
         public Image Player1Mark { get; set; }
@@ -34,7 +34,7 @@ namespace TicTacToe
             this.mode = mode;
             // Holds every mark button, so the bot picks from it and disable_Buttons covers all
             // shapes.
-            btnCells = [btnX, btnO, btnSquare, btnDiamond, btnStar, btnTriangle];
+            btnMarks = [btnX, btnO, btnSquare, btnDiamond, btnStar, btnTriangle];
             Player1 = null;
             Player2 = null;
 
@@ -209,7 +209,7 @@ namespace TicTacToe
                     // Player 1's button has already been disabled here; the chosen button's
                     // Content is expected to be an Image, because img is used below without a null
                     // check.
-                    Button btn = Bot.SelectMark(btnCells);
+                    Button btn = Bot.SelectMark(btnMarks);
                     Image img = btn.Content as Image;
 
                     // All shape buttons are locked while the bot's choice is being shown.
@@ -235,7 +235,7 @@ namespace TicTacToe
 
         private void disable_Buttons()
         {
-            foreach (Button btn in btnCells)
+            foreach (Button btn in btnMarks)
             {
                 btn.IsEnabled = false;
             }
@@ -243,7 +243,7 @@ namespace TicTacToe
 
         private void enable_Buttons()
         {
-            foreach (Button btn in btnCells)
+            foreach (Button btn in btnMarks)
             {
                 btn.IsEnabled = true;
             }
