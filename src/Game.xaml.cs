@@ -43,14 +43,14 @@ namespace TicTacToe
             player2Name.Content = Bot.Name;
         }
 
-        private Game(Player player1, Player player2, int playertype)
+        private Game(Player player1, Player player2, int mode)
         {
             InitializeComponent();
             mainWindow = (MainWindow)Application.Current.MainWindow;
 
             Player1 = player1;
             Player2 = player2;
-            mode = playertype;
+            this.mode = mode;
 
             // set player info to the game ui
             player1Mark.Source = player1.MarkImage!.Source;
@@ -98,11 +98,11 @@ namespace TicTacToe
             Button btn = (Button)sender;
             var image = btn.Content as Image;
 
-            if (mode == 0) { playerMoved(btn!,image!); }
+            if (mode == 0) { playerMoved(btn,image!); }
 
             else if (mode == 1) 
             {
-                playerMovedAiMode(btn!, image!);
+                playerMovedAiMode(btn, image!);
                 if(playerWinner == null)
                 await aiMove();
             }
@@ -113,8 +113,8 @@ namespace TicTacToe
 
         private async Task playerMoved(Button btn, Image image)
         {
-            image!.Source = playerTurn!.MarkImage!.Source;
-            btn!.IsEnabled = false;
+            image.Source = playerTurn!.MarkImage!.Source;
+            btn.IsEnabled = false;
             playerWinner = checker(playerTurn);
             if (playerWinner != null)
             {
@@ -127,8 +127,8 @@ namespace TicTacToe
         }
         private void playerMovedAiMode(Button btn, Image image)
         {
-            image!.Source = playerTurn!.MarkImage!.Source;
-            btn!.IsEnabled = false;
+            image.Source = playerTurn!.MarkImage!.Source;
+            btn.IsEnabled = false;
 
             string buttonName = btn.Name;
             // The index comes from the button name's last digit, for example "btnCell7" gives 6,
@@ -197,7 +197,6 @@ namespace TicTacToe
         private Player? checker(Player player)
         {
             btnsDisable();
-            var playerWinnerSource = player.MarkImage!.Source;
 
             for (int i = 0; i < winningCombinations.GetLength(0); i++)
             {
@@ -260,16 +259,16 @@ namespace TicTacToe
 
         private bool checkDraw()
         {
-            int check = 0;
+            int filledCells = 0;
             foreach (Image cell in cellImages)
             {
                 if (cell.Source != null)
-                    check++;
+                    filledCells++;
             }
             
             // Nine filled cells with a winner set is not a draw, because the win check on the last
             // move sets playerWinner first.
-            if (check >= 9 && playerWinner == null) 
+            if (filledCells >= 9 && playerWinner == null) 
             {
                 lblTurn.Content = "Round Draw.";
                 return true;
@@ -280,16 +279,10 @@ namespace TicTacToe
 
         private void gameWon(Player player)
         {
-            bool win = false;
             // Three wins is a majority of five rounds.
             if (player.Score >= 3)
             {
                 lblTurn.Content = $"{player.Name} is the WINNER!";
-                win = true;
-            }
-
-            if (win)
-            {
                 gameContinue(player);
             }
         }
